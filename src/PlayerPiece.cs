@@ -151,7 +151,7 @@ namespace ThreeSeven
 			switch (piece.RotateRule) {
 				case Piece.RotateRule_ONE: {
 						// I型回転
-						int dstRoll = (roll + r) % 4;
+						int dstRoll = (roll + r + 4) % 4;
 						if (RotateSub(dstRoll, field) == true) {
 							// 回転できたら描画を屈折させて終了
 							roll = dstRoll;
@@ -176,13 +176,13 @@ namespace ThreeSeven
 					}
 				case Piece.RotateRule_NONE: {
 						// 回転無し
-						roll = (roll + r) % 4;
+						roll = (roll + r + 4) % 4;
 						return true;
 					}
 				default: {
 
 						// 右回転
-						int dstRoll = (roll + r) % 4;
+						int dstRoll = (roll + r + 4) % 4;
 						if (RotateSub(dstRoll, field) == true) {
 							// 回転できたら描画を屈折させて終了
 							roll = dstRoll;
