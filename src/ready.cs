@@ -54,7 +54,7 @@ namespace ThreeSeven
                 {
                     int b;
                     // 徐々に消える
-                    b = 255 * (4 - (count - 52)) / 4;
+                    b = 255 * (8 - (count - 52)) / 8;
                     DX.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, b);
                 }
                 message = "READY";
@@ -80,7 +80,7 @@ namespace ThreeSeven
                 {
                     int b;
                     // 徐々に消える
-                    b = 255 * (4 - (cn - 52)) / 4;
+                    b = 255 * (8 - (cn - 52)) / 8;
                     DX.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, b);
                 }
                 // The spaces are drawn as glyph 0 of the set and spread the two letters apart.
