@@ -65,16 +65,12 @@ namespace ThreeSeven
             }
             else
             {
-                int a2;
-                String message2;
-                int i2;
-
                 int cn = count - GL.FPS;
                 if (cn < 8)
                 {
                     // 徐々に表れる
-                    a2 = 255 * cn / 8;
-                    DX.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, a2);
+                    a = 255 * cn / 8;
+                    DX.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, a);
                 }
                 else if (cn >= 52 && cn < 60)
                 {
@@ -84,10 +80,10 @@ namespace ThreeSeven
                     DX.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, b);
                 }
                 // The spaces are drawn as glyph 0 of the set and spread the two letters apart.
-                message2 = " G O ";
-                for (i2 = 0; i2 < message2.Length; i2++)
+                message = " G O ";
+                for (i = 0; i < message.Length; i++)
                 {
-                    fd.Draw(50 + i2 * 36, 260, 0, message2[i2]);
+                    fd.Draw(50 + i * 36, 260, 0, message[i]);
                 }
             }
 
