@@ -191,32 +191,32 @@ namespace ThreeSeven
 
 						// The sideways kick is -1 in x, except +1 when turning from roll 1,
 						// turning negative from roll 0, or turning positive from roll 2.
-						int revoseX = -1;
+						int reviseX = -1;
 						if (roll == 1) {
-							revoseX = 1;
+							reviseX = 1;
 						}
 						if (roll == 0 && r < 0) {
-							revoseX = 1;
+							reviseX = 1;
 						}
 						if (roll == 2 && r > 0) {
-							revoseX = 1;
+							reviseX = 1;
 						}
 
-						// revoseY is -1 for even rolls and +1 for odd ones. The later shift of
-						// revoseY * -2 is therefore +2 rows (downward, as larger y is the falling
+						// reviseY is -1 for even rolls and +1 for odd ones. The later shift of
+						// reviseY * -2 is therefore +2 rows (downward, as larger y is the falling
 						// side per IsDrop) from even rolls and -2 from odd ones.
-						int revoseY = -1;
+						int reviseY = -1;
 						if (roll % 2 == 1) {
-							revoseY = 1;
+							reviseY = 1;
 						}
 
 
 
 						// まず隣のブロックに接触していないか試す
-						if (RotateSub(dstRoll, field, revoseX, 0)) {
+						if (RotateSub(dstRoll, field, reviseX, 0)) {
 							// 回転できたら描画を屈折させて終了
 							roll = dstRoll;
-							x += revoseX;
+							x += reviseX;
 							return true;
 						}
 
@@ -224,29 +224,28 @@ namespace ThreeSeven
 						if (piece.RotateRule != Piece.RotateRule_SURPLUSE_Y || roll % 2 != 0) {
 							// 縦軸に起動が対称では無いブロック以外で実行
 							// 次に斜め方向のブロックに接触していな派手試す
-							if (RotateSub(dstRoll, field, revoseX, revoseY)) {
+							if (RotateSub(dstRoll, field, reviseX, reviseY)) {
 								// 回転できたら描画を屈折させて終了
 								roll = dstRoll;
-								x += revoseX;
-								y += revoseY;
+								x += reviseX;
+								y += reviseY;
 								return true;
 							}
 						}
 						// 次に上に移動して試す
-						if (RotateSub(dstRoll, field, 0, revoseY * -2)) {
+						if (RotateSub(dstRoll, field, 0, reviseY * -2)) {
 							// 回転できたら座標を屈折させる
 							roll = dstRoll;
-							x = x;
-							y += revoseY * -2;
+							y += reviseY * -2;
 							return true;
 						}
 
 						// 次に隣に移動しつつ上に移動して試す
-						if (RotateSub(dstRoll, field, revoseX, revoseY * -2)) {
+						if (RotateSub(dstRoll, field, reviseX, reviseY * -2)) {
 							// 回転できたら描画を屈折させて終了
 							roll = dstRoll;
-							x += revoseX;
-							y += revoseY * -2;
+							x += reviseX;
+							y += reviseY * -2;
 							return true;
 						}
 
