@@ -53,12 +53,12 @@ namespace ThreeSeven
                     continue;
                 }
 
-                bool flag = false;
+                bool repeated = false;
                 foreach (int kind in kindHist)
                 {
-                    if (kind == a) { flag = true; }
+                    if (kind == a) { repeated = true; }
                 }
-                if (!flag)
+                if (!repeated)
                 {
                     break;
                 }
@@ -93,15 +93,15 @@ namespace ThreeSeven
                 // last of six tries is kept even if it repeats.
                 a = co[rand.Next(4 * 4)];
 
-                bool flag = false;
+                bool repeated = false;
                 foreach (int num in numHist)
                 {
                     if (num == a)
                     {
-                        flag = true;
+                        repeated = true;
                     }
                 }
-                if (!flag)
+                if (!repeated)
                 {
                     break;
                 }
