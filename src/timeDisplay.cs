@@ -27,26 +27,26 @@ namespace ThreeSeven
             // Each field is two digits, and the colons are raised 4 pixels.
             int xx = 260;
             int yy = 460;
-            fd.Draw(xx, yy, 1, (int)'0' + min / 10);
+            fd.Draw(xx, yy, 1, '0' + min / 10);
             xx += 18;
-            fd.Draw(xx, yy, 1, (int)'0' + min % 10);
+            fd.Draw(xx, yy, 1, '0' + min % 10);
             xx += 14;
-            fd.Draw(xx, yy - 4, 1, (int)':');
+            fd.Draw(xx, yy - 4, 1, ':');
             xx += 14;
-            fd.Draw(xx, yy, 1, (int)'0' + hou / 10);
+            fd.Draw(xx, yy, 1, '0' + hou / 10);
             xx += 18;
-            fd.Draw(xx, yy, 1, (int)'0' + hou % 10);
+            fd.Draw(xx, yy, 1, '0' + hou % 10);
             xx += 14;
-            fd.Draw(xx, yy - 4, 1, (int)':');
+            fd.Draw(xx, yy - 4, 1, ':');
             xx += 14;
-            fd.Draw(xx, yy, 1, (int)'0' + sec / 10);
+            fd.Draw(xx, yy, 1, '0' + sec / 10);
             xx += 18;
-            fd.Draw(xx, yy, 1, (int)'0' + sec % 10);
+            fd.Draw(xx, yy, 1, '0' + sec % 10);
 
-            fd.Draw(254, 440, 2, (int)'T');
-            fd.Draw(264, 440, 2, (int)'i');
-            fd.Draw(274, 440, 2, (int)'m');
-            fd.Draw(286, 440, 2, (int)'e');
+            fd.Draw(254, 440, 2, 'T');
+            fd.Draw(264, 440, 2, 'i');
+            fd.Draw(274, 440, 2, 'm');
+            fd.Draw(286, 440, 2, 'e');
         }
 
         public void Start()
