@@ -115,8 +115,8 @@ namespace ThreeSeven
 		/// 描画処理
 		/// </summary>
 		public void Draw() {
-			// Brightness applies only to the background picture. It is reset to full at 118 so the
-			// window and information frames are never dimmed.
+			// Brightness applies only to the background picture. It is reset to full right after it,
+			// so the window and information frames are never dimmed.
 			DX.SetDrawBright(nowVol, nowVol, nowVol);
 			if (drawKind >= 0 && drawKind < bgHandle.Length) {
 				DX.DrawGraph(0, 0, bgHandle[drawKind], 0);
